@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class brasania_NP_Billing : MonoBehaviour {
+
+    void OnEnable()
+    {
+      
+    }
+
+
+}
