@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using VoxelBusters.NativePlugins;
-using VoxelBusters.NativePlugins.Demo;
 
 public class brasania_NP_Social : MonoBehaviour
 {
