@@ -1,0 +1,67 @@
+// The start: it plays the host's part. It builds one scene of the game's real components, wired as
+// the game wires them, runs its frames, presses its buttons and prints what happens.
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+static class Program
+{
+    static void Main()
+    {
+        BRASANIA_GM.EM.OnChangedGameState += s => Console.WriteLine("[host] " + Time.time.ToString("0.00") + " s: state " + BRASANIA_GM.GAMESTATE_CURRENT + " -> " + s);
+
+        // The splash: an image that fades in and out, and changes to menu after a delay.
+        GameObject splash = Inactive("Splash");
+        Image splashImage = splash.AddComponent<Image>();
+        BRASANIA_Fade fade = splash.AddComponent<BRASANIA_Fade>();
+        fade.m_StartDelay = 0.5f;
+        fade.m_FadeInTime = 0.5f;
+        fade.m_WaitTime = 1;
+        fade.m_FadeOutTime = 0.5f;
+        BRASANIA_ChangeGameState toMenu = splash.AddComponent<BRASANIA_ChangeGameState>();
+        toMenu.m_Trigger = BRASANIA_ChangeGameState.ChangeTrigger.delay;
+        toMenu.m_GameState = GameState.menu;
+        toMenu.m_ChangeStateDelay = 3;
+        splash.SetActive(true);
+
+        // The menu panel: on in menu alone, it slides in from the left.
+        GameObject menu = Inactive("Menu");
+        RectTransform panel = menu.AddComponent<RectTransform>();
+        panel.anchoredPosition = new Vector2(-400, 0);
+        BRASANIA_ToggleOnGameState toggle = menu.AddComponent<BRASANIA_ToggleOnGameState>();
+        toggle.m_EnableGameStates = new[] { GameState.menu };
+        toggle.m_DisableGameStates = new[] { GameState.excludeself };
+        BRASANIA_UGUI_iTween slide = menu.AddComponent<BRASANIA_UGUI_iTween>();
+        slide.m_Trigger = BRASANIA_UGUI_iTween.TweenTrigger.gamestate;
+        slide.m_TweenProperty = BRASANIA_UGUI_iTween.TweenProperty.x;
+        slide.m_GameStates = new[] { GameState.menu };
+        slide.m_TargetPos = new Vector3(0, 0, 0);
+        menu.SetActive(true);
+
+        // The Play button changes to game.
+        GameObject play = Inactive("Play");
+        Button playButton = play.AddComponent<Button>();
+        BRASANIA_ChangeGameState toGame = play.AddComponent<BRASANIA_ChangeGameState>();
+        toGame.m_Trigger = BRASANIA_ChangeGameState.ChangeTrigger.button;
+        toGame.m_GameState = GameState.game;
+        play.SetActive(true);
+
+        for (int i = 0; i < 8; i++)
+        {
+            Loop.Run(0.5f);
+            Console.WriteLine("[host] " + Time.time.ToString("0.00") + " s: splash alpha " + splashImage.color.a.ToString("0.00") + ", menu " + (menu.activeSelf ? "on at x " + panel.anchoredPosition.x : "off"));
+        }
+
+        Console.WriteLine("[host] press Play");
+        playButton.onClick.Invoke();
+        Loop.Run(0.5f);
+        Console.WriteLine("[host] menu " + (menu.activeSelf ? "on" : "off"));
+    }
+
+    static GameObject Inactive(string name)
+    {
+        GameObject go = new GameObject(name);
+        go.SetActive(false);
+        return go;
+    }
+}
