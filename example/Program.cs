@@ -46,6 +46,15 @@ static class Program
         toGame.m_GameState = GameState.game;
         play.SetActive(true);
 
+        // The level loader: in game it loads the first level in place of this scene.
+        GameObject loader = Inactive("Loader");
+        BRASANIA_LoadLevel load = loader.AddComponent<BRASANIA_LoadLevel>();
+        load.m_LoadTrigger = BRASANIA_LoadLevel.LoadTrigger.gamestate;
+        load.m_GameState = GameState.game;
+        load.m_LevelName = "Level1";
+        load.m_Delay = 0.2f;
+        loader.SetActive(true);
+
         for (int i = 0; i < 8; i++)
         {
             Loop.Run(0.5f);
@@ -55,7 +64,7 @@ static class Program
         Console.WriteLine("[host] press Play");
         playButton.onClick.Invoke();
         Loop.Run(0.5f);
-        Console.WriteLine("[host] menu " + (menu.activeSelf ? "on" : "off"));
+        Console.WriteLine("[host] level " + Application.loadedLevelName + " loaded; the menu " + (menu == null ? "went with the scene" : "is still there"));
     }
 
     static GameObject Inactive(string name)
