@@ -8,6 +8,9 @@ static class Program
 {
     static void Main()
     {
+        // The host is a phone.
+        Application.platform = RuntimePlatform.Android;
+        Application.isMobilePlatform = true;
         BRASANIA_GM.EM.OnChangedGameState += s => Console.WriteLine("[host] " + Time.time.ToString("0.00") + " s: state " + BRASANIA_GM.GAMESTATE_CURRENT + " -> " + s);
 
         // The splash: an image that fades in and out, and changes to menu after a delay.
@@ -55,11 +58,22 @@ static class Program
         load.m_Delay = 0.2f;
         loader.SetActive(true);
 
+        // The ads, with a button that shows a rewarded video.
+        GameObject ads = Inactive("Ads");
+        brasania_Chartboost chartboost = ads.AddComponent<brasania_Chartboost>();
+        Button videoButton = ads.AddComponent<Button>();
+        videoButton.onClick.AddListener(chartboost.ShowRewardedVideo);
+        ads.SetActive(true);
+
         for (int i = 0; i < 8; i++)
         {
             Loop.Run(0.5f);
             Console.WriteLine("[host] " + Time.time.ToString("0.00") + " s: splash alpha " + splashImage.color.a.ToString("0.00") + ", menu " + (menu.activeSelf ? "on at x " + panel.anchoredPosition.x : "off"));
         }
+
+        Console.WriteLine("[host] rewarded video ready: " + chartboost.hasRewardedVideo + "; press Watch video");
+        videoButton.onClick.Invoke();
+        Console.WriteLine("[host] currency " + PlayerData.CURRENCY);
 
         Console.WriteLine("[host] press Play");
         playButton.onClick.Invoke();

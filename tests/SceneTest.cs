@@ -47,11 +47,12 @@ public abstract class SceneTest : IDisposable
         return go;
     }
 
-    protected T Make<T>(Action<T> setup) where T : MonoBehaviour, new()
+    protected T Make<T>(Action<T> setup = null) where T : MonoBehaviour, new()
     {
         GameObject go = NewObject();
         T component = go.AddComponent<T>();
-        setup(component);
+        if (setup != null)
+            setup(component);
         go.SetActive(true);
         return component;
     }
