@@ -33,6 +33,7 @@ public class brasania_NP_Social : MonoBehaviour
 
 	private void Start ()
 	{
+		NPBinding.GameServices.Authenticate(onAuthenticate);
 	}
 
 	private void onAuthenticate (bool _success, string _error)
@@ -51,6 +52,7 @@ public class brasania_NP_Social : MonoBehaviour
 	#region Achievements / Goals / Leaderboards
 	
 	public void ShowLB(){
+		NPBinding.GameServices.ShowLeaderboard(m_LB, onShowLbComplete);
 	}
 
 	private void onShowedAchievements(string _error){
@@ -59,6 +61,7 @@ public class brasania_NP_Social : MonoBehaviour
 	
 	public void ShowGoals()
 	{
+		NPBinding.GameServices.ShowAchievements(onShowedAchievements);
 	}
 		
 	private void onShowLbComplete(string _error){
@@ -67,6 +70,7 @@ public class brasania_NP_Social : MonoBehaviour
 	
 	public void UpdateLb(int _score)
 	{
+		NPBinding.GameServices.ReportScore(m_LB, _score, onScoreReported);
 	}
 	
 	private void onScoreReported(bool _success, string _error){
@@ -75,6 +79,7 @@ public class brasania_NP_Social : MonoBehaviour
 	}
 	
 	public void UnlockAchievement(int _level){
+		NPBinding.GameServices.ReportAchievement(_level.ToString(), onReportedAchievement);
 	}
 	
 	private void onReportedAchievement(bool _success, string _error){
