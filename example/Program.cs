@@ -3,6 +3,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using VoxelBusters.NativePlugins;
 
 static class Program
 {
@@ -65,6 +66,15 @@ static class Program
         videoButton.onClick.AddListener(chartboost.ShowRewardedVideo);
         ads.SetActive(true);
 
+        // Rate, share and social, on the phone's services.
+        NPSettings.Utility.RateMyApp.IsEnabled = true;
+        GameObject phone = Inactive("Phone");
+        brasania_NP_Rate rate = phone.AddComponent<brasania_NP_Rate>();
+        brasania_NP_Sharing sharing = phone.AddComponent<brasania_NP_Sharing>();
+        brasania_NP_Social social = phone.AddComponent<brasania_NP_Social>();
+        social.m_LB = "best_levels";
+        phone.SetActive(true);
+
         for (int i = 0; i < 8; i++)
         {
             Loop.Run(0.5f);
@@ -74,6 +84,15 @@ static class Program
         Console.WriteLine("[host] rewarded video ready: " + chartboost.hasRewardedVideo + "; press Watch video");
         videoButton.onClick.Invoke();
         Console.WriteLine("[host] currency " + PlayerData.CURRENCY);
+
+        Console.WriteLine("[host] press Rate, Share, Share score, then report a score of 7 and level 1's achievement, and show both");
+        rate.RateNow();
+        sharing.ShareApp();
+        sharing.ShareScore();
+        social.UpdateLb(7);
+        social.UnlockAchievement(1);
+        social.ShowLB();
+        social.ShowGoals();
 
         Console.WriteLine("[host] press Play");
         playButton.onClick.Invoke();
