@@ -5,8 +5,6 @@ using Xunit;
 
 public class AdTests : SceneTest
 {
-    const float Frame = 1 / 30f;
-
     [Fact]
     public void StartCachesEveryAdAndMobileAloneSeesThemReady()
     {

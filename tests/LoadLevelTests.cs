@@ -3,8 +3,6 @@ using Xunit;
 
 public class LoadLevelTests : SceneTest
 {
-    const float Frame = 1 / 30f;
-
     [Fact]
     public void StartTriggerLoadsAfterTheDelay()
     {

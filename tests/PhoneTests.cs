@@ -40,7 +40,7 @@ public class PhoneTests : SceneTest
     public void SocialSignsInAtStartThenReportsAndShows()
     {
         brasania_NP_Social social = Make<brasania_NP_Social>(s => s.m_LB = "best_times");
-        Loop.Run(1 / 30f);
+        Loop.Run(Frame);
         Assert.Contains("NP: signed in as local player", Log);
 
         social.UpdateLb(42);

@@ -13,6 +13,8 @@ using Xunit;
 /// </summary>
 public abstract class SceneTest : IDisposable
 {
+    protected const float Frame = 1 / 30f;
+
     readonly List<GameObject> m_Objects = new List<GameObject>();
     readonly StringWriter m_Log = new StringWriter();
     readonly TextWriter m_Out = Console.Out;

@@ -4,8 +4,6 @@ using Xunit;
 
 public class TweenTests : SceneTest
 {
-    const float Frame = 1 / 30f;
-
     [Fact]
     public void FadeHoldsThenFadesInHoldsAndFadesOut()
     {
