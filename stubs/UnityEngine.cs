@@ -224,11 +224,6 @@ namespace UnityEngine
             Loop.s_Calls.Add(new Loop.Call { m_Owner = this, m_Method = methodName, m_Due = Time.time + time });
         }
 
-        internal bool running
-        {
-            get { return m_Live && !m_Destroyed; }
-        }
-
         /// <summary>
         /// Wakes the behaviour when its object is first active, then runs OnEnable or OnDisable
         /// when whether it is live has changed.
@@ -467,7 +462,7 @@ namespace UnityEngine
 
             foreach (MonoBehaviour behaviour in Behaviours())
             {
-                if (behaviour.running && !behaviour.m_Started)
+                if (behaviour.m_Live && !behaviour.m_Started)
                 {
                     behaviour.m_Started = true;
                     behaviour.Message("Start");
@@ -482,7 +477,7 @@ namespace UnityEngine
 
             foreach (MonoBehaviour behaviour in Behaviours())
             {
-                if (behaviour.running && behaviour.m_Started)
+                if (behaviour.m_Live && behaviour.m_Started)
                     behaviour.Message("Update");
             }
 
