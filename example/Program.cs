@@ -12,7 +12,7 @@ static class Program
         // The host is a phone.
         Application.platform = RuntimePlatform.Android;
         Application.isMobilePlatform = true;
-        BRASANIA_GM.EM.OnChangedGameState += s => Console.WriteLine("[host] " + Time.time.ToString("0.00") + " s: state " + BRASANIA_GM.GAMESTATE_CURRENT + " -> " + s);
+        BRASANIA_GM.EM.OnChangedGameState += s => Console.WriteLine("[host] " + Time.time.ToString("0.00") + " s: state " + s);
 
         // The splash: an image that fades in and out, and changes to menu after a delay.
         GameObject splash = Inactive("Splash");

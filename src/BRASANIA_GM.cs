@@ -22,18 +22,17 @@ public class BRASANIA_GM
         public delegate void ChangeGameState(GameState _newState);
         public static event ChangeGameState OnChangedGameState;
         /// <summary>
-        /// Listeners run before GAMESTATE_CURRENT is updated, so inside a callback it still holds
-        /// the previous state. With no listeners, only the stored state changes.
+        /// GAMESTATE_CURRENT is updated before the listeners run, so a state changed inside a
+        /// callback is the one kept. With no listeners, only the stored state changes.
         /// </summary>
         public static void Do_ChangeGameState(GameState _newState)
         {
             Debug.Log("New State " + _newState);
 
+            BRASANIA_GM.GAMESTATE_CURRENT = _newState;
+
             if (OnChangedGameState != null)
                 OnChangedGameState(_newState);
-
-
-            BRASANIA_GM.GAMESTATE_CURRENT = _newState;
         }
     }
 

@@ -6,16 +6,39 @@ using Xunit;
 public class HubTests : SceneTest
 {
     [Fact]
-    public void ChangeGameStateTellsListenersBeforeStoringTheState()
+    public void ChangeGameStateStoresTheStateThenTellsListeners()
     {
         List<string> heard = new List<string>();
-        BRASANIA_GM.EM.ChangeGameState listener = s => heard.Add(s + " after " + BRASANIA_GM.GAMESTATE_CURRENT);
+        BRASANIA_GM.EM.ChangeGameState listener = s => heard.Add(s + " stored " + BRASANIA_GM.GAMESTATE_CURRENT);
         BRASANIA_GM.EM.OnChangedGameState += listener;
         BRASANIA_GM.EM.Do_ChangeGameState(GameState.menu);
         BRASANIA_GM.EM.OnChangedGameState -= listener;
 
-        Assert.Equal(new[] { "menu after splash" }, heard);
+        Assert.Equal(new[] { "menu stored menu" }, heard);
         Assert.Equal(GameState.menu, BRASANIA_GM.GAMESTATE_CURRENT);
+    }
+
+    [Fact]
+    public void StateChangedByAListenerIsTheOneKept()
+    {
+        // A start trigger to game, shown once and hidden; a toggle shows it again in menu.
+        BRASANIA_ChangeGameState change = Make<BRASANIA_ChangeGameState>(c =>
+        {
+            c.m_Trigger = BRASANIA_ChangeGameState.ChangeTrigger.start;
+            c.m_GameState = GameState.game;
+        });
+        Loop.Run(Frame);
+        change.gameObject.SetActive(false);
+        Make<BRASANIA_ToggleOnGameState>(t =>
+        {
+            t.m_EnableGameStates = new[] { GameState.menu };
+            t.m_DisableGameStates = new GameState[0];
+            t.m_Target = change.gameObject;
+        });
+
+        BRASANIA_GM.EM.Do_ChangeGameState(GameState.menu);
+
+        Assert.Equal(GameState.game, BRASANIA_GM.GAMESTATE_CURRENT);
     }
 
     [Fact]
