@@ -19,11 +19,13 @@ public class BRASANIA_ChangeGameState : MonoBehaviour
     public ChangeTrigger m_Trigger;
     public GameState m_GameState;
     public float m_ChangeStateDelay;
+    bool m_Started;
     // Use this for initialization
     void Start()
     {
-        // Unity runs OnEnable before Start, so on the first activation the start and delay
-        // triggers fire twice. Each later re-enable fires them once more.
+        // Unity runs OnEnable before Start: Start fires the start and delay triggers on the first
+        // activation, and OnEnable on each later re-enable.
+        m_Started = true;
         switch (m_Trigger)
         {
             case ChangeTrigger.none:
@@ -51,6 +53,8 @@ public class BRASANIA_ChangeGameState : MonoBehaviour
 
     void OnEnable()
     {
+        if (!m_Started)
+            return;
         switch (m_Trigger)
         {
             case ChangeTrigger.none:
@@ -91,8 +95,8 @@ public class BRASANIA_ChangeGameState : MonoBehaviour
     {
         if (m_Trigger == ChangeTrigger.ontriggerexit)
         {
-            // This reads transform.parent, so the object needs a parent when this trigger is used.
-            Debug.Log(transform.parent.name + " exit " + _col.name);
+            // A root object logs its own name in place of its parent's.
+            Debug.Log((transform.parent != null ? transform.parent.name : name) + " exit " + _col.name);
             if (_col.tag.Equals("Player"))
             {
                 BRASANIA_GM.EM.Do_ChangeGameState(m_GameState);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -84,10 +85,11 @@ public class HubTests : SceneTest
         Assert.Equal(GameState.splash, BRASANIA_GM.GAMESTATE_CURRENT);
         Loop.Run(0.2f);
         Assert.Equal(GameState.menu, BRASANIA_GM.GAMESTATE_CURRENT);
+        Assert.Single(Regex.Matches(Log, "Change state to menu"));
     }
 
     [Fact]
-    public void TriggerEnterChangesStateForThePlayerOnly()
+    public void TriggerEnterAndExitChangeStateForThePlayerOnly()
     {
         BRASANIA_ChangeGameState change = Make<BRASANIA_ChangeGameState>(c =>
         {
@@ -102,6 +104,12 @@ public class HubTests : SceneTest
         Assert.Equal(GameState.splash, BRASANIA_GM.GAMESTATE_CURRENT);
         change.gameObject.SendMessage("OnTriggerEnter", player);
         Assert.Equal(GameState.game, BRASANIA_GM.GAMESTATE_CURRENT);
+
+        // On an object with no parent.
+        change.m_Trigger = BRASANIA_ChangeGameState.ChangeTrigger.ontriggerexit;
+        change.m_GameState = GameState.menu;
+        change.gameObject.SendMessage("OnTriggerExit", player);
+        Assert.Equal(GameState.menu, BRASANIA_GM.GAMESTATE_CURRENT);
     }
 
     [Fact]
