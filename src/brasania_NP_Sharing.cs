@@ -61,7 +61,7 @@ public class brasania_NP_Sharing : MonoBehaviour
 		}
 		
 		ShareSheet _shareSheet				= new ShareSheet();
-		_shareSheet.Text	 				= string.Format("Just scored {0} in {1}:\nGoogle Play:\n{2}", 1, m_AppName, m_GoogleUrl);
+		_shareSheet.Text	 				= string.Format("Just scored {0} in {1}:\nGoogle Play:\n{2}", 1, m_AppName, _url);
 		
 		_shareSheet.AttachScreenShot		(); 
 		NPBinding.UI.SetPopoverPointAtLastTouchPosition ();

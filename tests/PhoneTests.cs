@@ -25,6 +25,7 @@ public class PhoneTests : SceneTest
     public void ShareSheetsCarryTheirTextAndAScreenshot()
     {
         brasania_NP_Sharing sharing = Make<brasania_NP_Sharing>();
+        Application.platform = RuntimePlatform.Android;
 
         sharing.ShareApp();
         Assert.Equal("Check out I.C.E Motor Racing:\nhttps://store.example/app-android", NPBinding.Sharing.LastShown.Text);
@@ -34,6 +35,10 @@ public class PhoneTests : SceneTest
         Assert.Equal("Just scored 1 in I.C.E Motor Racing:\nGoogle Play:\nhttps://store.example/app-android", NPBinding.Sharing.LastShown.Text);
         Assert.NotNull(NPBinding.Sharing.LastShown.ImageData);
         Assert.Equal(2, Regex.Matches(Log, "Done sharing").Count);
+
+        Application.platform = RuntimePlatform.IPhonePlayer;
+        sharing.ShareScore();
+        Assert.EndsWith("\nhttps://store.example/app-ios", NPBinding.Sharing.LastShown.Text);
     }
 
     [Fact]
