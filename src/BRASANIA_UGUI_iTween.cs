@@ -29,6 +29,7 @@ public class BRASANIA_UGUI_iTween : MonoBehaviour
         if (m_RectTrans == null)
         {
             enabled = false;
+            return;
         }
         // Only the gamestate trigger subscribes. The unconditional removal in OnDestroy is a no-op
         // when nothing was added.

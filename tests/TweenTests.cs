@@ -86,6 +86,17 @@ public class TweenTests : SceneTest
     }
 
     [Fact]
+    public void PanelWithoutARectTransformStaysOutOfStateChanges()
+    {
+        BRASANIA_UGUI_iTween slide = Make<BRASANIA_UGUI_iTween>(s => s.m_Trigger = BRASANIA_UGUI_iTween.TweenTrigger.gamestate);
+
+        BRASANIA_GM.EM.Do_ChangeGameState(GameState.menu);
+
+        Assert.False(slide.enabled);
+        Assert.DoesNotContain("Exception", Log);
+    }
+
+    [Fact]
     public void StartTriggerSlidesOutAtStart()
     {
         RectTransform rect = Panel(BRASANIA_UGUI_iTween.TweenTrigger.start);
