@@ -21,6 +21,11 @@ public class BRASANIA_ToggleOnGameState : MonoBehaviour
         EM_OnChangedGameState(BRASANIA_GM.GAMESTATE_CURRENT);
     }
 
+    void OnDestroy()
+    {
+        BRASANIA_GM.EM.OnChangedGameState -= EM_OnChangedGameState;
+    }
+
 
     void EM_OnChangedGameState(GameState _newState)
     {
