@@ -50,7 +50,7 @@ public class BRASANIA_GM
 
         static string PPKey_LevelIdx = "lvlidx";
         static string PPKey_HAS_PRO = "1d222c2146fdb3eea4fd9452cb1ab108";
-        static string PPKey_Hhints = "742b80d54800af34afcf813290157c39";
+        static string PPKey_Hints = "742b80d54800af34afcf813290157c39";
 
         public static int BESTLEVELIDX
         {
@@ -88,8 +88,8 @@ public class BRASANIA_GM
         {
             get
             {
-                if (PlayerPrefs.HasKey(PPKey_Hhints))
-                    return PlayerPrefs.GetInt(PPKey_Hhints);
+                if (PlayerPrefs.HasKey(PPKey_Hints))
+                    return PlayerPrefs.GetInt(PPKey_Hints);
 
                 // A new player reads 5 hints until the first write. After that the stored value is
                 // returned, including 0.
@@ -97,7 +97,7 @@ public class BRASANIA_GM
             }
             set
             {
-                PlayerPrefs.SetInt(PPKey_Hhints, value);
+                PlayerPrefs.SetInt(PPKey_Hints, value);
             }
         }
 
